@@ -293,9 +293,9 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 			SpcfParamValidator.CheckIsNotNull( collection, "collection" );
 			try
 			{
-				// Clone always builds an SpcfArrayListImpl, so this cast holds for lists cloned
+				// Clone always builds an SpcfArrayList30Impl, so this cast holds for lists cloned
 				// through this class.
-				SpcfArrayListImpl<T> clone = (SpcfArrayListImpl<T>) Clone();
+				SpcfArrayList30Impl<T> clone = (SpcfArrayList30Impl<T>) Clone();
 				ISpcfIterator<T> iterator = collection.Iterator;
 				SpcfParamValidator.CheckIsNotNull( iterator, "list iterator" );
 				while (iterator.HasNext())
@@ -372,7 +372,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 				throw new SpcfClassCastException (e);
 			}
 			// The copy is shallow. The new list holds the same element references as this one.
-			SpcfArrayList<T> outputList = new SpcfArrayListImpl<T>( newList );
+			SpcfArrayList<T> outputList = new SpcfArrayList30Impl<T>( newList );
 			return outputList;
 		}
 
