@@ -18,6 +18,9 @@ namespace Portability.Tests
 	{
 		#region PUBLIC METHODS
 
+		/// <summary>
+		/// A new list is empty; a bad capacity or a null wrapped list is refused; Specific is the wrapped list.
+		/// </summary>
 		[Fact]
 		public void Creating()
 		{
@@ -32,6 +35,9 @@ namespace Portability.Tests
 			Assert.Throws<SpcfNullPointerException>( () => new SpcfArrayList30Impl<string>( (IList<string>) null ) );
 		}
 
+		/// <summary>
+		/// Add appends; Add at an index inserts; a bad index or a read-only list is refused.
+		/// </summary>
 		[Fact]
 		public void Adding()
 		{
@@ -46,6 +52,9 @@ namespace Portability.Tests
 			Assert.Throws<SpcfUnsupportedOperationException>( () => readOnly.Add( 0, "x" ) );
 		}
 
+		/// <summary>
+		/// AddAll appends in order, all or nothing.
+		/// </summary>
 		[Fact]
 		public void AddAll()
 		{
@@ -59,6 +68,9 @@ namespace Portability.Tests
 			Assert.Equal( new object[] { "a" }, noClone.ToArray() );
 		}
 
+		/// <summary>
+		/// A clone holds the same elements and is independent of the original.
+		/// </summary>
 		[Fact]
 		public void Clone()
 		{
@@ -69,6 +81,9 @@ namespace Portability.Tests
 			Assert.Equal( new object[] { "a", "b" }, list.ToArray() );
 		}
 
+		/// <summary>
+		/// GetItem reads and SetItem replaces by index; a bad index is refused.
+		/// </summary>
 		[Fact]
 		public void GetItemAndSetItem()
 		{
@@ -79,6 +94,9 @@ namespace Portability.Tests
 			Assert.Throws<SpcfIndexOutOfBoundsException>( () => list.SetItem( -1, "x" ) );
 		}
 
+		/// <summary>
+		/// Contains and IndexOf find an element, a null element, or nothing.
+		/// </summary>
 		[Fact]
 		public void ContainsAndIndexOf()
 		{
@@ -91,6 +109,9 @@ namespace Portability.Tests
 			Assert.Equal( 1, list.IndexOf( null ) );
 		}
 
+		/// <summary>
+		/// RemoveAt, Remove and Clear; a bad index leaves the list as it was.
+		/// </summary>
 		[Fact]
 		public void Removing()
 		{
@@ -105,6 +126,9 @@ namespace Portability.Tests
 			Assert.Equal( 0, list.Size );
 		}
 
+		/// <summary>
+		/// Each change raises CollectionChanged and PropertyChanged as the list describes it.
+		/// </summary>
 		[Fact]
 		public void Notifications()
 		{
@@ -144,6 +168,9 @@ namespace Portability.Tests
 						, texts );
 		}
 
+		/// <summary>
+		/// The iterator visits every element in order and fails on a change to the list.
+		/// </summary>
 		[Fact]
 		public void Iterator()
 		{
@@ -162,6 +189,9 @@ namespace Portability.Tests
 			Assert.Throws<InvalidOperationException>( () => changed.HasNext() );
 		}
 
+		/// <summary>
+		/// ToArray copies to a new object array, or to the given typed array when it is long enough.
+		/// </summary>
 		[Fact]
 		public void ToArray()
 		{
@@ -173,6 +203,9 @@ namespace Portability.Tests
 			Assert.Equal( new[] { "a", "b" }, list.ToArray( new string[ 1 ] ) );
 		}
 
+		/// <summary>
+		/// The default storage sorts and searches, refusing null compares.
+		/// </summary>
 		[Fact]
 		public void SortAndBinarySearch()
 		{
