@@ -293,6 +293,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 			SpcfParamValidator.CheckIsNotNull( collection, "collection" );
 			try
 			{
+				int start = mThirdPartyList.Count;
 				// Clone always builds an SpcfArrayList30Impl, so this cast holds for lists cloned
 				// through this class.
 				SpcfArrayList30Impl<T> clone = (SpcfArrayList30Impl<T>) Clone();
@@ -315,7 +316,11 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 				mThirdPartyList = clone.ToSpecific();
 				if (null != CollectionChanged)
 				{
-					CollectionChanged( this, new NotifyCollectionChangedEventArgs( NotifyCollectionChangedAction.Add, collection ) );
+					// One Add event for each added element, at its own index.
+					for (int i = start; i < mThirdPartyList.Count; i++)
+					{
+						CollectionChanged( this, new NotifyCollectionChangedEventArgs( NotifyCollectionChangedAction.Add, mThirdPartyList[ i ], i ) );
+					}
 				}
 			}
 			catch (NotSupportedException e)
@@ -499,11 +504,11 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 		public override bool Remove( T obj )
 		{
 			// The index is taken before removal, because the item cannot be located afterwards. It
-			// is -1 when the item is absent, and the event is still raised in that case.
+			// is -1 when the item is absent, and no Remove event is raised in that case.
 			int index = mThirdPartyList.IndexOf( obj );
 			bool result = mThirdPartyList.Remove( obj );
 
-			if (null != CollectionChanged)
+			if (result && null != CollectionChanged)
 			{
 				CollectionChanged( this
 									, new NotifyCollectionChangedEventArgs( NotifyCollectionChangedAction.Remove

@@ -137,7 +137,7 @@ namespace Portability.Tests
 			List<string> texts = new List<string>();
 			list.CollectionChanged += ( sender, e ) => changes.Add( e );
 			list.PropertyChanged += ( sender, e ) => texts.Add( e.PropertyName );
-			SpcfArrayList30Impl<string> other = Make( "d" );
+			SpcfArrayList30Impl<string> other = Make( "d", "e" );
 
 			list.Add( "a" );
 			list.Add( 0, "b" );
@@ -150,7 +150,7 @@ namespace Portability.Tests
 			Assert.Equal( new[] { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Add
 								, NotifyCollectionChangedAction.Replace, NotifyCollectionChangedAction.Remove
 								, NotifyCollectionChangedAction.Remove, NotifyCollectionChangedAction.Add
-								, NotifyCollectionChangedAction.Reset }
+								, NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Reset }
 						, changes.Select( e => e.Action ) );
 			Assert.Equal( "a", changes[ 0 ].NewItems[ 0 ] );
 			Assert.Equal( "b", changes[ 1 ].NewItems[ 0 ] );
@@ -161,7 +161,10 @@ namespace Portability.Tests
 			Assert.Equal( 0, changes[ 3 ].OldStartingIndex );
 			Assert.Equal( "c", changes[ 4 ].OldItems[ 0 ] );
 			Assert.Equal( 0, changes[ 4 ].OldStartingIndex );
-			Assert.Same( other, changes[ 5 ].NewItems[ 0 ] );
+			Assert.Equal( "d", changes[ 5 ].NewItems[ 0 ] );
+			Assert.Equal( 0, changes[ 5 ].NewStartingIndex );
+			Assert.Equal( "e", changes[ 6 ].NewItems[ 0 ] );
+			Assert.Equal( 1, changes[ 6 ].NewStartingIndex );
 			Assert.Equal( new[] { "An object is added.", "The position 0 is replaced.", "The position 1 is replaced by c."
 								, "The old element at position 0 is removed.", "The element c is removed."
 								, "The collection is cleared." }
