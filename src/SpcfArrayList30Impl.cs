@@ -205,10 +205,10 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 			bool result = false;
 			// The count is compared before and after, so a wrapped list that silently ignores the
 			// add returns false.
-			int n0 = mThirdPartyList.Count;
+			int countBefore = mThirdPartyList.Count;
 
 			mThirdPartyList.Add( obj );
-			result = (mThirdPartyList.Count > n0);
+			result = (mThirdPartyList.Count > countBefore);
 
 			// Events are raised only after the list has changed, so handlers see the new state. If
 			// a handler throws, the change is kept.
