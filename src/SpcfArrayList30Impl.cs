@@ -124,14 +124,12 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 				CheckAndThrowForOneItemNullCompare();
 				// Every comparison goes through the null-checking decorator, not the element
 				// type's default comparer.
-				IComparer<S> comp = new SpcfNullCheckComparatorDecorator<S>();
-				return base.BinarySearch( item, comp );
+				return base.BinarySearch( item, new SpcfNullCheckComparatorDecorator<S>() );
 			}
 
 			public void Sort()
 			{
-				IComparer<S> comp = new SpcfNullCheckComparatorDecorator<S>();
-				base.Sort( comp );
+				base.Sort( new SpcfNullCheckComparatorDecorator<S>() );
 			}
 			#endregion
 
@@ -377,8 +375,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 				throw new SpcfClassCastException (e);
 			}
 			// The copy is shallow. The new list holds the same element references as this one.
-			SpcfArrayList<T> outputList = new SpcfArrayList30Impl<T>( newList );
-			return outputList;
+			return new SpcfArrayList30Impl<T>( newList );
 		}
 
 		/// <summary>
