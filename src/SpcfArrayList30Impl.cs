@@ -151,7 +151,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 				// can never be null, so they skip the check.
 				if (( 1 == Count )
 						&& ( ! typeof( S ).IsValueType )
-						&& ( null == (object) this[ 0 ] )
+						&& ( null == this[ 0 ] )
 						)
 				{
 					throw new SpcfUnsupportedOperationException( "Null compare is not supported in portable sort/searching collection methods." );
@@ -514,7 +514,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 									);
 			}
 
-			if (null != (object) obj)
+			if (null != obj)
 			{
 				NotifyPropertyChanged( "The element " + obj.ToString() + " is removed." );
 			}
@@ -559,7 +559,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 
 				string objString;
 				// A null element has no ToString, so it is written as empty text in the message.
-				if (null != (object) obj)
+				if (null != obj)
 				{
 					objString = obj.ToString();
 				}

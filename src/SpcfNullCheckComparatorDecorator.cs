@@ -15,7 +15,7 @@ namespace Intuit.Spc.Foundations.PortabilitySpecific.Collections
 		/// </summary>
 		public int Compare( T x, T y )
 		{
-			if (( null == (object) x ) || ( null == (object) y ))
+			if (( null == x ) || ( null == y ))
 			{
 				throw new SpcfUnsupportedOperationException( "Null compare is not supported in portable sort/searching collection methods." );
 			}
